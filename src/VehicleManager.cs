@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class VehicleManager : MonoBehaviour
+{
+    public CameraController cam;
+    public GameController controllers;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Find searches direct children or a slash path only; an unknown name throws a
+    /// NullReferenceException.
+    /// </summary>
+    public void GetVehicle(string name)
+    {
+        // Unity throws if "Maincar" is not defined as a project tag.
+        base.transform.Find(name).transform.tag = "Maincar";
+        cam.SetDefaultCamPos(base.transform.Find(name).gameObject);
+        controllers.SetControllers(base.transform.Find(name).gameObject);
+    }
+}
