@@ -205,7 +205,7 @@ public class GameController : MonoBehaviour {
 		Time.timeScale = 1f;
        // LevelNo is lowered by one when it differs from the current level. For example, LevelNo 5
        // with levelnumber 4 becomes 4.
-       if(PlayerPrefs.GetInt("LevelNo")>=1 && LevelManager.levelnumber!=PlayerPrefs.GetInt("LevelNo"))
+       if(PlayerPrefs.GetInt("LevelNo")>=1 && Gameconstant.selectedlevel!=PlayerPrefs.GetInt("LevelNo"))
         {
             int levelnum = PlayerPrefs.GetInt("LevelNo")-1;
             Debug.Log("leve; num : " + levelnum);
