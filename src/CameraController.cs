@@ -20,6 +20,7 @@ public class CameraController : MonoBehaviour {
         // In level 7 the camera keeps its own target.
         if (GameObject.FindGameObjectWithTag("Maincar") && Gameconstant.selectedlevel != 7)
         {
+            SetDefaultCamPos(GameObject.FindGameObjectWithTag("Maincar"));
             cam1.target = GameObject.FindGameObjectWithTag("Maincar").transform;
             cam1.targetFixedPosition = GameObject.FindGameObjectWithTag("Maincar").transform.Find("FixedTargetPos");
             if (Gameconstant.selectedlevel == 10)

@@ -44,7 +44,7 @@ public class GameController : MonoBehaviour {
 
 	/// <summary>
 	/// Gear buttons form a fixed cycle on gearno: GearBack acts only at 1, GearNeutral only at 2,
-	/// GearForward only at 3 and sets it to 0. Any other press only plays the click.
+	/// GearForward only at 3 and sets it back to 1. Any other press only plays the click.
 	/// </summary>
 	public void GearForward()
 	{
@@ -55,7 +55,7 @@ public class GameController : MonoBehaviour {
 			gearup.SetActive (false);
 			geardown.SetActive (true);
 			gearNeutral.SetActive (false);
-			gearno = 0;
+			gearno = 1;
 		}
 
 
@@ -241,9 +241,9 @@ public class GameController : MonoBehaviour {
 		Debug.Log ("NextLevelClicked");
 		Time.timeScale = 1f;
         Debug.Log("playerpref value : " + PlayerPrefs.GetInt("LevelNo"));
-		// The current scene is reloaded only when LevelNo is at most 10. Above that, nothing
-		// loads.
+		// The next level is loaded only when LevelNo is at most 10. Above that, nothing loads.
 		if (PlayerPrefs.GetInt ("LevelNo") <= 10) {
+			Gameconstant.selectedlevel++;
 			Application.LoadLevel (Application.loadedLevel);
 		}
 	}

@@ -41,8 +41,8 @@ public class hookworking : MonoBehaviour {
 			doneflag = true;	
 		}
 		Debug.DrawRay (hook.transform.position, hook.transform.forward * distance);
-		// No maximum distance is passed, so distance only scales the direction and the drawn ray.
-		if (Physics.Raycast (hook.transform.position, hook.transform.forward * distance, out hit)) {
+		// distance is the ray's reach: 1 for a car, 2 while carrying one.
+		if (Physics.Raycast (hook.transform.position, hook.transform.forward * distance, out hit, distance)) {
 			Debug.Log("hit collider in hook : " + hit.collider.tag);
 			if(hit.collider.tag == "damagecar" && !damagecarpicked)
 			{

@@ -181,9 +181,9 @@ public class ScoopWorking : MonoBehaviour {
 
 	void Update(){
 
-		// Any hit along the scoop's forward ray releases a held load, the same as touching the
-		// dumper.
-		if (Physics.Raycast (scoop.transform.position, scoop.transform.forward * distance, out hit)) {
+		// Any hit within distance along the scoop's forward ray releases a held load, the same as
+		// touching the dumper.
+		if (Physics.Raycast (scoop.transform.position, scoop.transform.forward * distance, out hit, distance)) {
 			
 			if (craneworking.ScoopNow && icepicked == true) {
 				craneworking.ScoopNow = false;

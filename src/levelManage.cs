@@ -62,8 +62,8 @@ public class levelManage : MonoBehaviour {
             crane.SetActive(true);
             cranePicker.SetActive(true);
             crane_Arrow.target = cranePicker.transform;
-            crane.transform.position = transform.GetChild(1).GetChild(0).position;
-            crane.transform.rotation = transform.GetChild(1).GetChild(0).rotation;
+            crane.transform.position = transform.GetChild(3).GetChild(0).position;
+            crane.transform.rotation = transform.GetChild(3).GetChild(0).rotation;
         }
         else if (Gameconstant.selectedlevel == 5) {
             transform.GetChild(4).gameObject.SetActive(true);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityStandardAssets.Utility;
 using Xunit;
 using static Game;
 
@@ -18,6 +19,14 @@ public class ControlTests
         Assert.InRange(Forward, -0.4f, 0.4f);
         Run("GameController.ReverseStop", "GameController.AccelerationStart", "GameController.AccelerationStop", "wait 1");
         Assert.InRange(Forward, -0.4f, 0.4f);
+    }
+
+    [Fact]
+    public void TheGearButtonsActInTurnRoundAfterRound()
+    {
+        string shown = Play(6, "GameController.GearNeutral", "GameController.GearForward", "GameController.GearBack", "GameController.GearBack",
+            "GameController.GearNeutral", "GameController.GearForward", "GameController.GearBack");
+        Assert.Equal("+GearUp -GearDown\n-GearUp +GearDown\n+GearUp -GearDown\n", shown);
     }
 
     [Fact]
@@ -93,6 +102,32 @@ public class ControlTests
         Assert.Equal(0f, Forward);
         Assert.False(Constants.BikeCrash);
         Assert.InRange(GameObject.Find("Dumper").transform.position.z, 9.9f, 10.4f);
+    }
+
+    [Fact]
+    public void NextStartsTheLevelAfterTheOneCompleted()
+    {
+        Play(1, "wait 11.2", "move Maincar BigStone1", "wait 5", "move Maincar Spawn", "move Maincar BigStone2", "wait 5", "move Maincar Spawn",
+            "move Maincar BigStone3", "wait 7");
+        Assert.Contains("scene 1", Run("GameController.NextLevelBtnClicked"));
+        Assert.Equal(2, Gameconstant.selectedlevel);
+        Assert.Equal("SteamRoller", Maincar.name);
+    }
+
+    [Fact]
+    public void TheCameraFollowsTheMachineAndChangesViewInTurn()
+    {
+        Play(2, "CameraController.ChangeCam");
+        SmoothFollow follow = GameObject.Find("MainCamera").GetComponent<SmoothFollow>();
+        Assert.Equal("View3", follow.target.gameObject.name);
+        Run("GameController.AccelerationStart", "wait 1");
+        Near(follow.target.position - 5 * follow.target.forward + Vector3.up, follow.transform.position);
+        Assert.InRange(follow.transform.position.z, 2, 4);
+        Run("CameraController.ChangeCam", "CameraController.ChangeCam");
+        Assert.Equal("View1", follow.target.gameObject.name);
+        Assert.Equal(9f, follow.height);
+        Run("CameraController.ChangeCam", "CameraController.ChangeCam");
+        Assert.Equal("View2", follow.target.gameObject.name);
     }
 
     [Fact]

@@ -9,6 +9,7 @@ public class LevelTests
     [Theory]
     [InlineData(2, "SteamRoller", "bumpyArea", "bumpyArea")]
     [InlineData(3, "Excavator", "SandHeap", "ExcavationSand")]
+    [InlineData(4, "Crane", "cranePicker", "cranePicker")]
     [InlineData(5, "Dumper", "DumperBricks", "Bricks")]
     [InlineData(6, "MixerTruck", "Level6", "Target")]
     [InlineData(7, "TowerCrane", "TowerCraneControls", null)]

@@ -147,8 +147,11 @@ public class MachineTests
         Play(4, "move TowHook MainParking");
         Assert.False(GameObject.Find("MainParking").transform.GetChild(1).gameObject.activeSelf);
         Assert.True(GameObject.Find("damagecar1parking").transform.GetChild(0).gameObject.activeSelf);
+        Transform carried = GameObject.Find("hook").transform.Find("hookcar1");
+        Run("move TowHook hookcar1 2");
+        Assert.False(carried.gameObject.activeSelf);
         Run("move TowHook hookcar1 1.2");
-        Assert.True(GameObject.Find("hook").transform.Find("hookcar1").gameObject.activeSelf);
+        Assert.True(carried.gameObject.activeSelf);
         Run("move TowHook damagecar1parking 1.2", "wait 2.5");
         Assert.True(Shown("damagecar1park") && Shown("CompleteDialog"));
         Assert.False(Shown("hookcar1"));
