@@ -47,7 +47,7 @@ public static class Play
                 Engine.Frame();
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+        catch (Exception e)
         {
             Console.WriteLine("? " + e.Message);
         }
