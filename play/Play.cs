@@ -58,8 +58,7 @@ public static class Play
     {
         string[] name = words[0].Split('.');
         Type type = typeof(GameController).Assembly.GetType(name[0]) ?? throw new ArgumentException("no class " + name[0]);
-        Component target = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(c => c.GetType() == type)
-            ?? throw new ArgumentException("no active " + name[0]);
+        Component target = Engine.Active<Component>().FirstOrDefault(c => c.GetType() == type) ?? throw new ArgumentException("no active " + name[0]);
         MethodInfo method = type.GetMethod(name.Last()) ?? throw new ArgumentException("no button " + words[0]);
         object[] args = method.GetParameters().Select(p => Convert.ChangeType(Number(words[1]), p.ParameterType)).ToArray();
         try { method.Invoke(target, args); }

@@ -93,11 +93,12 @@ namespace UnityEngine
 
         internal static void Report(Exception e) { Console.Error.WriteLine(e); }
 
-        static Collider[] Colliders() { return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToArray(); }
+        /// <summary>The components of type T on the objects that are active in the scene.</summary>
+        internal static T[] Active<T>() { return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray(); }
 
         static void Triggers()
         {
-            Collider[] colliders = Colliders();
+            Collider[] colliders = Active<Collider>();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
@@ -129,7 +130,7 @@ namespace UnityEngine
         {
             hit = new RaycastHit { distance = maxDistance };
             Vector3 d = direction.normalized;
-            foreach (Collider c in Colliders())
+            foreach (Collider c in Active<Collider>())
             {
                 Vector3 min = c.min, max = c.max;
                 float near = 0, far = float.PositiveInfinity;

@@ -23,10 +23,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Engine.destroyQueue.Add(obj); }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
-        }
+        public static T[] FindObjectsOfType<T>() where T : Object { return Engine.Active<T>(); }
 
         internal Object Clone() { return (Object)MemberwiseClone(); }
     }
