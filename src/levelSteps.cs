@@ -21,7 +21,7 @@ public class levelSteps : MonoBehaviour {
 
     private void OnTriggerEnter (Collider other) 
 	{   
-		if (other.CompareTag ("Stone") && loader_cntrl.activeInHierarchy) {
+		if (other.CompareTag ("Stone") && loader_cntrl.activeInHierarchy && img.fillAmount < 1) {
 			count += 1;
 
 			image_bg.SetActive(true);
@@ -43,7 +43,7 @@ public class levelSteps : MonoBehaviour {
 
 		}
 
-        if (other.CompareTag("sand") && Gameconstant.selectedlevel == 3 && scoop_cntrl.activeInHierarchy)
+        if (other.CompareTag("sand") && Gameconstant.selectedlevel == 3 && scoop_cntrl.activeInHierarchy && img.fillAmount < 1)
         {
             count3++;
 
@@ -59,7 +59,7 @@ public class levelSteps : MonoBehaviour {
             }
         }
 
-        if (other.CompareTag("sand") && Gameconstant.selectedlevel == 9 && scoop_cntrl.activeInHierarchy)
+        if (other.CompareTag("sand") && Gameconstant.selectedlevel == 9 && scoop_cntrl.activeInHierarchy && img.fillAmount < 1)
         {
             count9++;
 
@@ -128,6 +128,8 @@ public class levelSteps : MonoBehaviour {
 
         Debug.Log("Coroutine Second_3 running...!!");
         vehicle.GetVehicle("Dumper");
+        vehicle.cam.cam1.target = GameObject.FindGameObjectWithTag("Maincar").transform;
+        vehicle.cam.cam1.targetFixedPosition = GameObject.FindGameObjectWithTag("Maincar").transform.Find("FixedTargetPos");
         dumper_arrow.SetActive(true);
         audiocontrol.AudioControl();
         img.fillAmount = 0f;

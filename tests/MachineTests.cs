@@ -89,6 +89,9 @@ public class MachineTests
         Assert.False(Shown("SandHeap") || Shown("Excavator") || Shown("ExcavatorPanel"));
         Assert.Equal("Dumper", Maincar.name);
         Assert.Contains("Sand", GameObject.Find("ObjectiveMessage").GetComponent<Text>().text);
+        EVP.VehicleCameraController camera = GameObject.Find("MainCamera").GetComponent<EVP.VehicleCameraController>();
+        Assert.Equal(Maincar.transform, camera.target);
+        Assert.Equal(Maincar.transform.Find("FixedTargetPos"), camera.targetFixedPosition);
     }
 
     [Fact]
