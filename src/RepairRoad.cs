@@ -29,11 +29,11 @@ public class RepairRoad : MonoBehaviour
     {
         if(Gameconstant.selectedlevel == 2)
         {
-            if(count == 22)
+            if(count >= 22)
             {
                 if(!once)
                 {
-                    // Update checks every frame while count stays at 22, so this flag makes the
+                    // Update checks every frame once count reaches 22, so this flag makes the
                     // next objective start only once. The same flag also guards the level 8
                     // branch.
                     once = true;
@@ -45,13 +45,13 @@ public class RepairRoad : MonoBehaviour
         }
         if (Gameconstant.selectedlevel == 8)
         {
-            if (count == 208)
+            if (count >= 208)
             {
                 if (!once)
                 {
 
                     // Without the flag, a new completion coroutine would start on every frame
-                    // while count equals 208.
+                    // once count reaches 208.
                     once = true;
                     StartCoroutine(complete());
                 }
