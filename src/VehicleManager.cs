@@ -24,8 +24,8 @@ public class VehicleManager : MonoBehaviour
     public void GetVehicle(string name)
     {
         // Unity throws if "Maincar" is not defined as a project tag.
-        base.transform.Find(name).transform.tag = "Maincar";
-        cam.SetDefaultCamPos(base.transform.Find(name).gameObject);
-        controllers.SetControllers(base.transform.Find(name).gameObject);
+        transform.Find(name).transform.tag = "Maincar";
+        cam.SetDefaultCamPos(transform.Find(name).gameObject);
+        controllers.SetControllers(transform.Find(name).gameObject);
     }
 }
