@@ -31,9 +31,9 @@ public class levelSteps : MonoBehaviour {
 
 			if (img.fillAmount == 1 && loader_cntrl.activeInHierarchy) {
 
-                StartCoroutine (seconds ());
+                StartCoroutine (LoaderToDumper ());
                 StartCoroutine(Start_objective());
-                StartCoroutine (wait1 ());
+                StartCoroutine (OpenColliderLater ());
 
 
 
@@ -53,9 +53,9 @@ public class levelSteps : MonoBehaviour {
 
             if (img.fillAmount == 1 && scoop_cntrl.activeInHierarchy)
             {
-                StartCoroutine(seconds_3());
+                StartCoroutine(ScooperToDumper());
                 StartCoroutine(Start_objective());
-                StartCoroutine(wait1());
+                StartCoroutine(OpenColliderLater());
             }
         }
 
@@ -70,9 +70,9 @@ public class levelSteps : MonoBehaviour {
 
             if (img.fillAmount == 1 && scoop_cntrl.activeInHierarchy)
             {
-                StartCoroutine(seconds_3());
+                StartCoroutine(ScooperToDumper());
                 StartCoroutine(Start_objective());
-                StartCoroutine(wait1());
+                StartCoroutine(OpenColliderLater());
             }
 
             
@@ -80,13 +80,13 @@ public class levelSteps : MonoBehaviour {
 
         if (other.CompareTag("Brick") && Gameconstant.selectedlevel == 5)
         {
-            StartCoroutine(wait1());
+            StartCoroutine(OpenColliderLater());
         }
 
 
     }
 
-	IEnumerator seconds()
+	IEnumerator LoaderToDumper()
 	{
         iTween.CameraFadeAdd();
         iTween.CameraFadeTo(1.4f, 5f);
@@ -113,7 +113,7 @@ public class levelSteps : MonoBehaviour {
 
 
     }
-    IEnumerator seconds_3 ()
+    IEnumerator ScooperToDumper ()
 	{
         iTween.CameraFadeAdd();
         iTween.CameraFadeTo(1.4f, 5f);
@@ -137,7 +137,7 @@ public class levelSteps : MonoBehaviour {
 
     }
 
-    IEnumerator wait1()
+    IEnumerator OpenColliderLater()
 	{
 		yield return new WaitForSeconds(8);
 		colider.SetActive(true);
