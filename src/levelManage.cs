@@ -194,7 +194,7 @@ public class levelManage : MonoBehaviour {
     /// <summary>
     /// Hands the camera to the spline path for 11.1 s, then gives it back to SmoothFollow.
     /// </summary>
-    IEnumerator wait()
+    IEnumerator PlaySplineCamera()
 	{
 		spline.enabled = true;
 		smooth.enabled = false;
@@ -206,7 +206,7 @@ public class levelManage : MonoBehaviour {
 	/// <summary>
 	/// Same pause without the spline: SmoothFollow is off for 11.1 s.
 	/// </summary>
-	IEnumerator wait_2()
+	IEnumerator PauseSmoothFollow()
 	{
 		smooth.enabled = false;
 		yield return new WaitForSeconds(11.1f);
