@@ -11,7 +11,7 @@ public class hookworking : MonoBehaviour {
 	private GameObject Mainparking;
 	private GameObject cardamage1parking;
 	private GameObject cardamage2parking;
-	private GameObject cranepaking;
+	private GameObject craneparking;
 	private GameObject damagecar1;
 	private GameObject damagecar2;
 	public GameObject hookcar1;
@@ -28,7 +28,7 @@ public class hookworking : MonoBehaviour {
 		Mainparking = GameObject.Find ("MainParking");
 		cardamage1parking = GameObject.Find ("damagecar1parking");
 		cardamage2parking = GameObject.Find ("damagecar2parking");
-		cranepaking = GameObject.Find ("craneparking");
+		craneparking = GameObject.Find ("craneparking");
 	}
 	
 	// Update is called once per frame
@@ -37,7 +37,7 @@ public class hookworking : MonoBehaviour {
 		Debug.Log ("car counter : " + carcount);
 		// After both cars are delivered, show the crane parking marker once.
 		if (carcount == 2 && !doneflag) {
-			cranepaking.transform.GetChild(0).gameObject.SetActive (true);
+			craneparking.transform.GetChild(0).gameObject.SetActive (true);
 			doneflag = true;	
 		}
 		Debug.DrawRay (hook.transform.position, hook.transform.forward * distance);
