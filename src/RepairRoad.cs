@@ -103,9 +103,9 @@ public class RepairRoad : MonoBehaviour
             PlayerPrefs.SetInt("levelno", Gameconstant.selectedlevel+1);
         }
         ConsoliAds.Instance.ShowInterstitial(3);
-        print("ON SUCCESS INDEX : " + 3);
+        print("ON SUCCESS INDEX : 3");
         ConsoliAds.Instance.ShowBanner(0);
-        print("BANNER SHOWN INDEX : " + 0);
+        print("BANNER SHOWN INDEX : 0");
         GA_Analytics.LogScreen("Gameplay Level " + Gameconstant.selectedlevel.ToString () + " Complete Screen");
             GA_Analytics.LogEvent("Level Progression", "Level " + Gameconstant.selectedlevel + " Successful", 0);
         
