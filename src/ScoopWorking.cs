@@ -259,20 +259,20 @@ public class ScoopWorking : MonoBehaviour {
 	}
 
 
-	IEnumerator DelayCall(GameObject temp)
+	IEnumerator DelayCall(GameObject ice)
 	{
 		yield return new WaitForSeconds (1.0f);
-		StartCoroutine (StopParticles (temp));
+		StartCoroutine (StopParticles (ice));
 	}
-	IEnumerator StopParticles(GameObject temp)
+	IEnumerator StopParticles(GameObject ice)
 	{
 		yield return new WaitForSeconds (0.0f);
-		Debug.Log ("local scale yyyyyy : " + temp.transform.localScale.z);
+		Debug.Log ("local scale yyyyyy : " + ice.transform.localScale.z);
 		// This shrinks the ice by 1 per step until its world y scale is 0.5 or less. At 1.5 with a
 		// parent scale of 1, that takes one shrink.
-		if (temp.transform.lossyScale.y > 0.5f) {
-			temp.transform.localScale = new Vector3 (temp.transform.localScale.x-1.0f, temp.transform.localScale.y-1.0f, temp.transform.localScale.z - 1.0f);
-			StartCoroutine(StopParticles(temp));
+		if (ice.transform.lossyScale.y > 0.5f) {
+			ice.transform.localScale = new Vector3 (ice.transform.localScale.x-1.0f, ice.transform.localScale.y-1.0f, ice.transform.localScale.z - 1.0f);
+			StartCoroutine(StopParticles(ice));
 			yield return new WaitForSeconds (2.0f);
 		}else {
 			yield return new WaitForSeconds(1.0f);
